@@ -1,0 +1,9 @@
+/// <summary>
+/// Four unsigned 32-bit words kept together as one value.
+/// </summary>
+internal struct ABCDStruct {
+	public uint A;
+	public uint B;
+	public uint C;
+	public uint D;
+}

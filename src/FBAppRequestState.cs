@@ -1,0 +1,7 @@
+/// <summary>
+/// Pending is 0, which is also the default value.
+/// </summary>
+public enum FBAppRequestState {
+	Pending,
+	Deleted
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class OnAndOff : MonoBehaviour {
+
+	public GameObject[] on;
+	public GameObject[] off;
+
+	void OnMouseDown () {
+		if(animation) {
+			animation.Play();
+		}
+		if(audio) {
+			audio.Play();
+		}
+		// The toggle waits the clip's length, so an Animation with a clip must be attached.
+		Invoke("Action", animation.clip.length);
+	}
+
+	void Action () {
+		for(int a=0; a<on.Length; a++) {
+			on[a].SetActive(true);
+		}
+
+		for(int b=0; b<off.Length; b++) {
+			off[b].SetActive(false);
+		}
+	}
+}
