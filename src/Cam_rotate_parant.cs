@@ -16,10 +16,10 @@ public class Cam_rotate_parant : MonoBehaviour
 
 	void Update ()
 	{
-		// This applies only while running normally; the camera eases back at 260 degrees and 6
+		// This applies only while running normally; the camera eases to _rot at 260 degrees and 6
 		// units per second.
-		if (Movement.playerState == Movement.PlayerState.normal && mov.enabled && _tr.localRotation != _rot) {
-			_tr.localRotation = Quaternion.RotateTowards (_tr.localRotation, Quaternion.identity, Time.deltaTime * 260);
+		if (Movement.playerState == Movement.PlayerState.alive && mov.enabled && _tr.localRotation != _rot) {
+			_tr.localRotation = Quaternion.RotateTowards (_tr.localRotation, _rot, Time.deltaTime * 260);
 			_tr.localPosition = Vector3.MoveTowards (_tr.localPosition, Vector3.zero, Time.deltaTime * 6);
 		}
 	}

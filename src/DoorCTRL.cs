@@ -33,7 +33,7 @@ using UnityEngine;
  
 	void OnMouseDown() {
 		// Input is ignored unless the player is running.
-		if(Movement.playerState == Movement.State.run) {
+		if(Movement.playerState == Movement.PlayerState.alive) {
             if(doorState == DoorState.click) {	
 				AnimationAction();
 			} else {

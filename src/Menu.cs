@@ -14,7 +14,7 @@ public class Menu : MonoBehaviour
 	void Update ()
 	{
 		// Escape is ignored once the run has ended.
-		if (Input.GetKeyDown (KeyCode.Escape) && Movement.playerState == Movement.PlayerState.normal) {
+		if (Input.GetKeyDown (KeyCode.Escape) && Movement.playerState == Movement.PlayerState.alive) {
 			if (!pauseMenu.activeInHierarchy) {
 				pauseMenu.SetActive (true);
 				Time.timeScale = 0;

@@ -128,6 +128,10 @@ public class Movement : MonoBehaviour {
 		Invoke("LiftComics",3f);
 	}
 
+	private void LiftComics () { // the comics: the next level in build order
+		Application.LoadLevel(Application.loadedLevel + 1);
+	}
+
 	public enum PlayerState { alive, death, end, start }
 
 	public void Health (int h) {
