@@ -219,6 +219,6 @@ namespace UnityEngine
 		public static int Range (int min, int max) { return max <= min ? min : generator.Next (min, max); }
 
 		/// <summary>max is included.</summary>
-		public static float Range (float min, float max) { return min + (float)(generator.NextDouble () * (max - min)); }
+		public static float Range (float min, float max) { return min + (float)(generator.Next (0, int.MaxValue) / (double)(int.MaxValue - 1) * (max - min)); }
 	}
 }

@@ -180,6 +180,7 @@ public class GameTests
 		Run ();
 		DoorCTRL door = Lay (DoorCTRL.DoorState.swipeUp);
 		Assert.Equal (1, door.number);
+		Assert.Contains (door.renderer.material.color, InstCTRL.wallsColors);
 		Assert.Equal (door.transform.parent.renderer.material.color, door.renderer.material.color);
 		InstCTRL.curOpenedDoors = 35;
 		Assert.EndsWith (" 2(Clone)", Lay (DoorCTRL.DoorState.swipeUp).transform.parent.name);
