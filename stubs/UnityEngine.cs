@@ -490,7 +490,7 @@ namespace UnityEngine
 			for (Type t = from.GetType (); t != typeof (Component); t = t.BaseType) {
 				bool engine = t.Assembly == typeof (Engine).Assembly;
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || !engine && !f.IsPublic) {
+					if (f.IsDefined (typeof (NonSerializedAttribute), false) || !engine && !f.IsPublic) {
 						continue;
 					}
 					object v = f.GetValue (from);
