@@ -72,17 +72,16 @@ public class Host
 		case "enter":
 			GameObject trigger = Find (Join (args, 0));
 			GameObject player = Player ();
-			bool reached = false;
-			if (trigger.GetComponent<Collider> () != null && trigger.GetComponent<Collider> ().enabled) {
-				trigger.SendMessage ("OnTriggerEnter", player.collider, SendMessageOptions.DontRequireReceiver);
-				reached = true;
-			}
-			if (trigger.GetComponent<Collider2D> () != null && trigger.GetComponent<Collider2D> ().enabled) {
-				trigger.SendMessage ("OnTriggerEnter2D", player.GetComponent<Collider2D> (), SendMessageOptions.DontRequireReceiver);
-				reached = true;
-			}
-			if (!reached) {
+			bool solid = trigger.collider != null && trigger.collider.enabled;
+			bool flat = trigger.GetComponent<Collider2D> () != null && trigger.GetComponent<Collider2D> ().enabled;
+			if (!solid && !flat) {
 				throw new InvalidOperationException (trigger.name + " has no enabled trigger");
+			}
+			if (solid) {
+				trigger.SendMessage ("OnTriggerEnter", player.collider, SendMessageOptions.DontRequireReceiver);
+			}
+			if (flat) {
+				trigger.SendMessage ("OnTriggerEnter2D", player.GetComponent<Collider2D> (), SendMessageOptions.DontRequireReceiver);
 			}
 			Frame ();
 			break;
@@ -185,11 +184,10 @@ public class Host
 	public string Status ()
 	{
 		Movement hero = Movement.mov;
-		bool here = hero && Application.loadedLevel == 1;
 		return string.Format (CultureInfo.InvariantCulture,
 			"level {0} | score {1} | best {2} | health {3} | speed {4} | state {5} | doors {6} | pause {7} | timeScale {8}",
-			Application.loadedLevel, InstCTRL.score, PlayerPrefs.GetInt ("BestScore"), here ? hero.health + string.Empty : "-",
-			here ? hero.speed.ToString ("0.##", CultureInfo.InvariantCulture) : "-", here ? Movement.playerState + string.Empty : "-",
+			Application.loadedLevel, InstCTRL.score, PlayerPrefs.GetInt ("BestScore"), hero ? hero.health + string.Empty : "-",
+			hero ? hero.speed.ToString ("0.##", CultureInfo.InvariantCulture) : "-", hero ? Movement.playerState + string.Empty : "-",
 			InstCTRL.curOpenedDoors, InstCTRL.pause, Time.timeScale);
 	}
 }

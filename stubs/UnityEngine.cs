@@ -293,7 +293,7 @@ namespace UnityEngine
 			public Action action;
 		}
 
-		public static IEnumerable<GameObject> Objects { get { return scene.Where (g => !g.destroyed && !g.prefab); } }
+		public static IEnumerable<GameObject> Objects { get { return scene.Where (g => !g.destroyed); } }
 
 		/// <summary>Keeps an object built in code out of the scene, as a prefab asset.</summary>
 		public static void MakePrefab (GameObject go)
