@@ -46,6 +46,9 @@ public static class Levels
 		var toggle = gifts.AddComponent<OnAndOff> ();
 		toggle.on = new [] { Obj ("Gifts panel", null, false) };
 		toggle.off = new [] { Obj ("Logo") };
+		var back = Button ("Back", toggle.on [0]).AddComponent<OnAndOff> ();
+		back.on = toggle.off;
+		back.off = toggle.on;
 		Button ("Tip", null).AddComponent<ButtonOff> ();
 		menu.colls = buttons.transform.Cast<Transform> ().Select (c => c.gameObject.collider).ToArray ();
 	}

@@ -40,8 +40,6 @@ public class CoridorCreator : MonoBehaviour {
 			if(InstCTRL.curOpenedDoors < 35) { 
 				int coridor_rand = Random.Range(0, InstCTRL.inst.coridors.Length);
 			 	
-				// In the first set only none is handled, so left or right spawns nothing here and
-				// coridor and door keep their old values.
 				if(createState == CreateState.none) {    
 						// Each new piece starts 11.1 units ahead, so its door sits at 22.0 for
 						// straight pieces.
@@ -60,6 +58,26 @@ public class CoridorCreator : MonoBehaviour {
 						door = (GameObject)Instantiate(InstCTRL.inst.doors[Random.Range(0, InstCTRL.inst.doors.Length)], (_transform.position + _transform.forward * (22.0f + 2.25f) + _transform.right * 13.2f - _transform.up * 0.04f), Quaternion.Euler(0, _transform.rotation.eulerAngles.y + 90, 0));
 						}
 				}	
+				else if(createState == CreateState.left) {
+					coridor = (GameObject)Instantiate(InstCTRL.inst.coridors[coridor_rand], (_transform.position + _transform.forward * (11.1f + 2.375f) - _transform.right * 13.4f), Quaternion.Euler(0, _transform.rotation.eulerAngles.y - 90, 0));
+					if(coridor_rand < 4) {
+						door = (GameObject)Instantiate(InstCTRL.inst.doors[Random.Range(0, InstCTRL.inst.doors.Length)], (_transform.position + _transform.forward * (11.1f + 2.375f) - _transform.right * (13.4f + 11.22f)), Quaternion.Euler(0, _transform.rotation.eulerAngles.y - 90, 0));
+					} else if (coridor_rand == 4) {
+						door = (GameObject)Instantiate(InstCTRL.inst.doors[Random.Range(0, InstCTRL.inst.doors.Length)], (_transform.position - _transform.right * 26.9f), Quaternion.Euler(0, _transform.rotation.eulerAngles.y - 180, 0));
+					} else {
+						door = (GameObject)Instantiate(InstCTRL.inst.doors[Random.Range(0, InstCTRL.inst.doors.Length)], (_transform.position - _transform.right * 26.54f + _transform.forward * 26.634f), Quaternion.Euler(0, _transform.rotation.eulerAngles.y, 0));
+					}
+				}
+				else if(createState == CreateState.right) {
+					coridor = (GameObject)Instantiate(InstCTRL.inst.coridors[coridor_rand], (_transform.position + _transform.forward * 13.119f + _transform.right * 13.04f), Quaternion.Euler(0, _transform.rotation.eulerAngles.y + 90, 0));
+					if(coridor_rand < 4) {
+						door = (GameObject)Instantiate(InstCTRL.inst.doors[Random.Range(0, InstCTRL.inst.doors.Length)], (_transform.position + _transform.forward * 13.119f + _transform.right * 24.264f), Quaternion.Euler(0, _transform.rotation.eulerAngles.y + 90, 0));
+					} else if(coridor_rand == 4) {
+						door = (GameObject)Instantiate(InstCTRL.inst.doors[Random.Range(0, InstCTRL.inst.doors.Length)], (_transform.position + _transform.right * 26.507f + _transform.forward * 26.659f), Quaternion.Euler(0, _transform.rotation.eulerAngles.y, 0));
+					} else {
+						door = (GameObject)Instantiate(InstCTRL.inst.doors[Random.Range(0, InstCTRL.inst.doors.Length)], (_transform.position + _transform.right * 26.18f), Quaternion.Euler(0, _transform.rotation.eulerAngles.y + 180, 0));
+					}
+				}
 		}
 		else if (InstCTRL.curOpenedDoors >= 35 && InstCTRL.curOpenedDoors < 80) {
 			int coridor_rand = Random.Range(0, InstCTRL.inst.coridors_2.Length);

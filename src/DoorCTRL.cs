@@ -79,7 +79,7 @@ using UnityEngine;
                                 SwipeID = touch.fingerId;
                                 mPos = pos;
                             }
-                            else if(touch.fingerId == SwipeID)
+                            else if(touch.fingerId == SwipeID && touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
                             {
                                 Vector2 deltaSwipe = pos - mPos;
  

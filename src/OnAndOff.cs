@@ -12,8 +12,8 @@ public class OnAndOff : MonoBehaviour {
 		if(audio) {
 			audio.Play();
 		}
-		// The toggle waits the clip's length, so an Animation with a clip must be attached.
-		Invoke("Action", animation.clip.length);
+		// The toggle waits the clip's length, or happens at once without an Animation.
+		Invoke("Action", animation ? animation.clip.length : 0);
 	}
 
 	void Action () {

@@ -138,6 +138,8 @@ public class GameTests
 		Assert.False (GameObject.Find ("Credits panel") || GameObject.Find ("Logo") || GameObject.Find ("Tip"));
 		Assert.True (Find ("Gifts panel").activeInHierarchy);
 		Assert.True (Find ("Play").collider.enabled);
+		Do ("click Back", "wait 0.1");
+		Assert.True (Find ("Logo").activeInHierarchy);
 	}
 
 	[Fact]
@@ -186,6 +188,11 @@ public class GameTests
 		Assert.EndsWith (" 2(Clone)", Lay (DoorCTRL.DoorState.swipeUp).transform.parent.name);
 		InstCTRL.curOpenedDoors = 80;
 		Assert.EndsWith (" 3(Clone)", Lay (DoorCTRL.DoorState.swipeUp).transform.parent.name);
+		InstCTRL.curOpenedDoors = 0;
+		InstCTRL.inst.coridors = Enumerable.Repeat (InstCTRL.inst.coridors_2 [4], 6).ToArray ();
+		Lay (DoorCTRL.DoorState.swipeUp);
+		Do ("enter Left 2(Clone)/End");
+		Assert.Equal (270, Engine.Objects.Last (g => g.name == "Left 2(Clone)").transform.rotation.eulerAngles.y, 3);
 	}
 
 	[Fact]
@@ -193,7 +200,13 @@ public class GameTests
 	{
 		Run ();
 		DoorCTRL second = Lay (DoorCTRL.DoorState.swipeUp);
+		// A tap above the middle, then a swipe up from the middle.
+		foreach (TouchPhase phase in new [] { TouchPhase.Began, TouchPhase.Ended }) {
+			Input.touches = new [] { new Touch { position = new Vector2 (540, 1800), phase = phase } };
+			Engine.Step ();
+		}
 		Do ("swipe up");
+		Assert.Equal (1, InstCTRL.score);
 		Assert.True (second.enabled);
 		Do ("swipe up", "swipe up");
 		Assert.False (second.enabled);
