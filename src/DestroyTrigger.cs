@@ -5,11 +5,11 @@ public class DestroyTrigger : MonoBehaviour {
 	void OnTriggerEnter(Collider coll) {
 		if (coll.CompareTag("Player")) {
 			// A 5-second delay lets the player clear the piece before its parent is destroyed.
-			Invoke("Test", 5.0f);	
+			Invoke("DestroyParent", 5.0f);	
 		}
 	}
 		
-	void Test() {
+	void DestroyParent() {
 		Destroy(transform.parent.gameObject);
 	}
 }
