@@ -21,7 +21,7 @@ public class CoridorCreator : MonoBehaviour {
 	
 		if (coll.CompareTag("Player")) {
 			// Offsets are measured from the parent corridor's transform, not from this trigger.
-			Transform _transform = transform.parent.transform;
+			Transform _transform = transform.parent;
 			//Random Gift Spawn
 			if( createState == CreateState.none ) {
             	// Gift odds are one in 1000 by default, one in 100 under 4 gifts, one in 10000

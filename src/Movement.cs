@@ -76,8 +76,8 @@ public class Movement : MonoBehaviour {
 
 		// The key is "BestScore" followed by the current character's name, so each character has
 		// its own record.
-		if(InstCTRL.score > PlayerPrefs.GetInt(("BestScore") + GiftHelper.giftName[(int)GiftHelper.giftState])) {
-			PlayerPrefs.SetInt(("BestScore") + GiftHelper.giftName[(int)GiftHelper.giftState], InstCTRL.score);
+		if(InstCTRL.score > PlayerPrefs.GetInt("BestScore" + GiftHelper.giftName[(int)GiftHelper.giftState])) {
+			PlayerPrefs.SetInt("BestScore" + GiftHelper.giftName[(int)GiftHelper.giftState], InstCTRL.score);
 			PlayerPrefs.Save();
 		}
 
@@ -149,6 +149,6 @@ public class Movement : MonoBehaviour {
 		// The clamp comes after the death check, so overkill damage still kills. The bar width is
 		// health/100, for example 45 gives 0.45.
 		health = Mathf.Clamp(health, 0, 100); // убираем возможность предела
-		gameInterface.transform.Find("Image/Health").transform.localScale = new Vector3 ((health/100f) * 1, 11f, 1); //меняем скейл 
+		gameInterface.transform.Find("Image/Health").localScale = new Vector3 (health/100f, 11f, 1); //меняем скейл 
 	}
 }
